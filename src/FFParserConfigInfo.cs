@@ -25,14 +25,10 @@ namespace ElteVo.ConfigInfo
         {
             get
             {
-                // CodeBase is a URI, so the directory part keeps its "file:" prefix.
-                string lpath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase);
-                // This runs on every access and prefixes the stored name again each time; only the
-                // first call's value reaches the constructor.
-                configFileName = lpath+Path.DirectorySeparatorChar+configFileName;
                 if (defaultFFParserConfigInfo == null)
                 {
-                    defaultFFParserConfigInfo = new FFParserConfigInfo(configFileName);
+                    string lpath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+                    defaultFFParserConfigInfo = new FFParserConfigInfo(lpath+Path.DirectorySeparatorChar+configFileName);
                 }
                 return defaultFFParserConfigInfo;
             }
@@ -57,9 +53,7 @@ namespace ElteVo.ConfigInfo
             get
             {
                 string tmp = cc["SERVICE_NAME"];
-                // The indexer never returns null, so a missing key gives an empty string rather
-                // than this fallback.
-                if (tmp == null)
+                if (Tools.IsNullOrEmpty(tmp))
                     tmp ="UnkownServiceNameForParser";
                 return tmp;
 
@@ -70,11 +64,10 @@ namespace ElteVo.ConfigInfo
         {
             set
             {
-                // Out-of-range values are stored as 3, though the log message says 5.
                 if (value < 3 || value > 3600)
                 {
                     cc["INTERVAL"] = 3.ToString();
-                    Logger.WriteLog("The Interval is out of range(3s-3600s),it will be set to 5s.");
+                    Logger.WriteLog("The Interval is out of range(3s-3600s),it will be set to 3s.");
                 }
                 else
                 {

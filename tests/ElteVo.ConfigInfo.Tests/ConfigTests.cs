@@ -81,6 +81,31 @@ namespace ElteVo.ConfigInfo.Tests
         }
 
         [Fact]
+        public void ParserConfigReadsParserCfgBesideTheLibrary()
+        {
+            string path = Path.Combine(Path.GetDirectoryName(typeof(FFParserConfigInfo).Assembly.Location), "parser.cfg");
+            File.WriteAllText(path, Settings("INTERVAL", "10", "FFVERSION", "2.1"));
+            File.Delete(BaseDirectory + "flexflow.log");
+
+            FFParserConfigInfo parser = FFParserConfigInfo.ParserConfig;
+            Assert.Equal("UnkownServiceNameForParser", parser.ServiceName);
+            Assert.Throws<Exception>(() => parser.ServiceName = "");
+            Assert.Equal(10000, parser.Interval);
+            Assert.Equal("2.1", parser.FFVersion);
+
+            parser.Interval = 5000;
+            Assert.Equal(3000, parser.Interval);
+            Assert.Contains("it will be set to 3s.", File.ReadAllText(BaseDirectory + "flexflow.log"));
+
+            parser.ServiceName = "LineParser";
+            parser.Interval = 60;
+            parser.Save();
+            ConnectionConfig saved = new ConnectionConfig(path, ConnectionConfig.YesNoEnum.Yes);
+            Assert.Equal("LineParser", saved["SERVICE_NAME"]);
+            Assert.Equal("60", saved["INTERVAL"]);
+        }
+
+        [Fact]
         public void FormatConfigReadsTheStationOfOneFormat()
         {
             string path = TempFile("<Formats><Station formatID=\"OTHER\"><RequiredField>X</RequiredField></Station>"

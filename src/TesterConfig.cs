@@ -22,10 +22,13 @@ namespace ElteVo.ConfigInfo
 				// the file.
 				this.ConfigDataSet = new DataSet("testerconfig");
                 this.ConfigDataSet.ReadXml(XmlPath);
+                // A file saved after Clear holds no rows, so no table can be read from it.
+                if (this.ConfigDataSet.Tables.Count == 0)
+                    InitializeDataSet();
+                // priority is read as text, so the view sorts on a hidden column holding it as a number.
+                this.ConfigDataSet.Tables[0].Columns.Add("priorityorder", typeof(int), "IIF(Trim(priority) = '', null, Convert(priority, 'System.Int32'))").ColumnMapping = MappingType.Hidden;
                 _dv = new DataView(this.ConfigDataSet.Tables[0]);
-                // priority is compared as text wherever the file makes it a string column, so "10"
-                // sorts before "9".
-                _dv.Sort = "priority ASC";
+                _dv.Sort = "priorityorder ASC";
             }
             catch (Exception e)
             {
@@ -40,8 +43,11 @@ namespace ElteVo.ConfigInfo
                 this.ConfigDataSet.Clear();
 				this.ConfigDataSet = new DataSet("testerconfig");
                 this.ConfigDataSet.ReadXml(xmlPath);
+                if (this.ConfigDataSet.Tables.Count == 0)
+                    InitializeDataSet();
+                this.ConfigDataSet.Tables[0].Columns.Add("priorityorder", typeof(int), "IIF(Trim(priority) = '', null, Convert(priority, 'System.Int32'))").ColumnMapping = MappingType.Hidden;
                 _dv = new DataView(this.ConfigDataSet.Tables[0]);
-                _dv.Sort = "priority ASC";
+                _dv.Sort = "priorityorder ASC";
 
             }
             catch (Exception e)

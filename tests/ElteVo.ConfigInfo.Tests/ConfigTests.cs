@@ -146,6 +146,10 @@ namespace ElteVo.ConfigInfo.Tests
             Assert.Equal(0, config.KeyCount());
             config.LoadXML(copy);
             Assert.Equal("1", config.ConfigDataTable.Rows[1]["priority"]);
+            config.Clear();
+            config.SaveXML(copy);
+            config.LoadXML(copy);
+            Assert.Equal(0, config.KeyCount());
 
             string noPriority = TempFile("<testerconfig>" + string.Format(tester, "ST10", "") + string.Format(tester, "ST11", "") + "</testerconfig>");
             Exception e = Assert.Throws<Exception>(() => new TesterConfig(noPriority).LoadXML());

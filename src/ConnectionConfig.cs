@@ -126,8 +126,7 @@ namespace ElteVo.ConfigInfo
 				{
 					// New rows are added with the normalised key, e.g. " line_id " is stored as
 					// "LINE_ID".
-					string[] str = new string[2]{Key.ToUpper().Trim(), value};
-					ConfigDataSet.Tables[0].Rows.Add(str);
+					ConfigDataSet.Tables[0].Rows.Add(Key.ToUpper().Trim(), value);
 				}
 				else
 				{

@@ -27,8 +27,8 @@ namespace ElteVo.ConfigInfo
             {
                 if (defaultFFParserConfigInfo == null)
                 {
-                    string lpath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-                    defaultFFParserConfigInfo = new FFParserConfigInfo(lpath+Path.DirectorySeparatorChar+configFileName);
+                    string assemblyDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+                    defaultFFParserConfigInfo = new FFParserConfigInfo(assemblyDirectory+Path.DirectorySeparatorChar+configFileName);
                 }
                 return defaultFFParserConfigInfo;
             }
@@ -52,10 +52,10 @@ namespace ElteVo.ConfigInfo
             }
             get
             {
-                string tmp = cc["SERVICE_NAME"];
-                if (Tools.IsNullOrEmpty(tmp))
-                    tmp ="UnkownServiceNameForParser";
-                return tmp;
+                string serviceName = cc["SERVICE_NAME"];
+                if (Tools.IsNullOrEmpty(serviceName))
+                    serviceName ="UnkownServiceNameForParser";
+                return serviceName;
 
             }
         }
@@ -79,17 +79,17 @@ namespace ElteVo.ConfigInfo
             // values fall back to 3000.
             get
             {
-                int ret;
+                int seconds;
                 try
                 {
-                    ret = int.Parse(cc["INTERVAL"]);
+                    seconds = int.Parse(cc["INTERVAL"]);
                 }
                     catch
                 {
-                    ret = 3;
+                    seconds = 3;
                 }
 
-                return ret*1000;
+                return seconds*1000;
             }
 
      

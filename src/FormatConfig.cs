@@ -107,11 +107,11 @@ namespace ElteVo.ConfigInfo
                     element = xmlNode.SelectSingleNode("./XmlFile", xmlnsManager);
                     // Keeps the inner markup and adds a declaration so it reads as a standalone
                     // XML document.
-                    _xmlFile = ("<?xml version=\"1.0\" encoding=\"utf-8\" standalone=\"yes\"?>" + element.InnerXml);
+                    _xmlFile = "<?xml version=\"1.0\" encoding=\"utf-8\" standalone=\"yes\"?>" + element.InnerXml;
                     element = xmlNode.SelectSingleNode("./SortType", xmlnsManager);
-                    _sortType = (int.Parse(element.InnerText));
+                    _sortType = int.Parse(element.InnerText);
                     element = xmlNode.SelectSingleNode("./NumberOfBatch", xmlnsManager);
-                    _top = (int.Parse(element.InnerText));
+                    _top = int.Parse(element.InnerText);
                     element = xmlNode.SelectSingleNode("./Filter", xmlnsManager);
                     _filter = element.InnerText;
                     element = xmlNode.SelectSingleNode("./Debug", xmlnsManager);

@@ -69,7 +69,7 @@ namespace ElteVo.ConfigInfo
          }
 
         /// <summary>
-        /// Save settings to xml fil
+        /// Save settings to xml file
         /// </summary>
         public virtual void SaveXML(string xmlPath)
         {
